@@ -1,5 +1,5 @@
 /*
- * Refills the linked petrol bar to full whenever an object tagged Car or Transformer enters this
+ * Refills the linked petrol bar to full whenever an object tagged Hel or Transformer enters this
  * trigger.
  */
 using UnityEngine;
@@ -11,7 +11,7 @@ public class FillingController : MonoBehaviour
     void OnTriggerEnter(Collider col)
     {
 
-        if (col.gameObject.tag == "Car" || col.gameObject.tag == "Transformer") {            
+        if (col.gameObject.tag == "Hel" || col.gameObject.tag == "Transformer") {            
              
             petrol.Value = 1;
         }

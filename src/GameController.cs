@@ -319,11 +319,11 @@ public class GameController : MonoBehaviour
 
         //关卡得分
         int stars = 0;
-        // Stars come from remaining petrol: 70 or more gives 3, 30 to 69 gives 2, and anything
-        // lower gives 1, so a petrolNum of 45 earns 2 stars.
-        if (Constant.instance.petrolNum >= 70) {
+        // Stars come from remaining petrol on the fuel bar's 0..1 scale: 0.7 or more gives 3, 0.3
+        // to below 0.7 gives 2, and anything lower gives 1, so a petrolNum of 0.45 earns 2 stars.
+        if (Constant.instance.petrolNum >= 0.7f) {
             stars = 3;
-        } else if (Constant.instance.petrolNum < 70 && Constant.instance.petrolNum >= 30) {
+        } else if (Constant.instance.petrolNum < 0.7f && Constant.instance.petrolNum >= 0.3f) {
             stars = 2;
         } else {
             stars = 1;

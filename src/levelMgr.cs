@@ -34,7 +34,7 @@ public class levelMgr : MonoBehaviour {
 
 	public void click(){
 		Constant.instance.mode = 1;
-		Constant.instance.chooseLevel = curLevel;
+		Constant.instance.chooseLevel = int.Parse (gameObject.name);
 		SceneManager.LoadScene ("transformer");
 	}
 }
