@@ -64,8 +64,8 @@ namespace UnityEngine
             && a.GetComponents<Collider>().Any(c => c.enabled) && b.GetComponents<Collider>().Any(c => c.enabled);
         static void Trigger(string message, GameObject a, GameObject b)
         {
-            b.SendMessage(message, a.GetComponents<Collider>().First(c => c.enabled));
-            a.SendMessage(message, b.GetComponents<Collider>().First(c => c.enabled));
+            b.SendMessage(message, a.GetComponents<Collider>().OrderBy(c => !c.enabled).First());
+            a.SendMessage(message, b.GetComponents<Collider>().OrderBy(c => !c.enabled).First());
         }
 
         public static void Run(float seconds)
