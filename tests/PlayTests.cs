@@ -71,8 +71,10 @@ public class PlayTests : GameTest
         Assert.Equal(0f, Time.timeScale);
         Scenes.Click("Watch");
         Assert.Equal("openVideo(0)", Host.Calls.Last());
+        Scenes.Click("Close");
+        Assert.Equal((1f, false), (Time.timeScale, F("FullHp").activeSelf));
         F("PetrolBar").SendMessage("getFullHp");
-        Assert.Equal((1f, 1f, false), (Of<GUIBarScript>("PetrolBar").Value, Time.timeScale, F("FullHp").activeSelf));
+        Assert.Equal(1f, Of<GUIBarScript>("PetrolBar").Value);
 
         Scenes.Click("FullHpBtn");
         Assert.Equal("openVideo(1)", Host.Calls.Last());
