@@ -41,7 +41,7 @@ namespace UnityEngine
         }
     }
 
-    public enum KeyCode { Escape, F9 }
+    public enum KeyCode { Escape }
 
     public static class Input
     {

@@ -4,7 +4,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 
 namespace UnityEngine
 {
@@ -20,7 +19,6 @@ namespace UnityEngine
         public static implicit operator bool(Object o) => o != null;
         public override bool Equals(object o) => ReferenceEquals(this, o);
         public override int GetHashCode() => base.GetHashCode();
-        public override string ToString() => name;
 
         public static T Instantiate<T>(T original) where T : Object => Host.Clone(original, null);
         public static T Instantiate<T>(T original, Transform parent) where T : Object => Host.Clone(original, parent);
@@ -149,7 +147,7 @@ namespace UnityEngine
     public class WaitForSeconds : YieldInstruction { internal float seconds; public WaitForSeconds(float seconds) { this.seconds = seconds; } }
     public class WaitForEndOfFrame : YieldInstruction { }
 
-    public class Transform : Component, IEnumerable
+    public class Transform : Component
     {
         Transform _parent;
         internal List<Transform> children = new List<Transform>();
@@ -162,7 +160,6 @@ namespace UnityEngine
         public int childCount => children.Count;
         public Transform GetChild(int index) => children[index];
         public Transform Find(string n) => children.FirstOrDefault(c => c.name == n);
-        public IEnumerator GetEnumerator() => children.ToList().GetEnumerator();
         internal IEnumerable<Transform> Tree() => new[] { this }.Concat(children.ToList().SelectMany(c => c.Tree()));
 
         public void SetParent(Transform p, bool worldPositionStays = true)
