@@ -2,7 +2,6 @@
 // example host and the tests make in the Unity player's place (frames, scene builders, prefabs,
 // keys, axes, trigger contacts, the floor, the Android activity's answers, reset).
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
@@ -157,18 +156,14 @@ namespace UnityEngine
             if (obj is Component c)
             {
                 c.destroyed = true;
+                Refresh(c.gameObject);
                 c.gameObject.components.Remove(c);
-                if (c is MonoBehaviour b) { if (b.on) { b.on = false; Call(b, "OnDisable", null); } b.StopAllCoroutines(); }
                 return;
             }
             var go = (GameObject)obj;
             go.SetActive(false);
             go.transform.parent?.children.Remove(go.transform);
-            foreach (var t in go.transform.Tree())
-            {
-                t.gameObject.destroyed = true;
-                foreach (var b in t.gameObject.components.OfType<MonoBehaviour>()) b.StopAllCoroutines();
-            }
+            foreach (var t in go.transform.Tree()) t.gameObject.destroyed = true;
         }
 
         static void LoadNow()
@@ -176,7 +171,7 @@ namespace UnityEngine
             scene = sceneToLoad;
             sceneToLoad = null;
             Console.WriteLine("Scene loaded: " + scene);
-            foreach (var g in Live().Where(g => !g.transform.root.gameObject.kept)) DestroyNow(g.transform.root.gameObject);
+            foreach (var g in Live().Where(g => g.transform.parent == null && !g.kept)) DestroyNow(g);
             objects.RemoveAll(g => g.destroyed || g.transform.root.gameObject.prefab);
             building = true;
             try { scenes[scene](); }

@@ -35,8 +35,10 @@ namespace UnityEngine
         public static Object Load(string path, Type systemTypeInstance)
         {
             if (!loaded.TryGetValue(path, out var o) && File.Exists(Path.Combine(AppContext.BaseDirectory, "Resources", path + ".png")))
+            {
                 loaded[path] = o = (Object)Activator.CreateInstance(systemTypeInstance);
-            if (o != null) o.name = Path.GetFileName(path);
+                o.name = Path.GetFileName(path);
+            }
             return o;
         }
     }
