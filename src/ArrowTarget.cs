@@ -28,7 +28,7 @@ public class ArrowTarget : MonoBehaviour {
 			setTarget ();
 			return;
 		}
-		this.transform.LookAt (target.localPosition);
+		this.transform.LookAt (target.position);
 	}
 
 	//方法1

@@ -28,6 +28,12 @@ public class FireControl : MonoBehaviour
         yield break;
     }
 
+    // Deactivation stops the Reload coroutine, so a reload cut short starts again here.
+    void OnEnable()
+    {
+        if (!isReady) StartCoroutine("Reload");
+    }
+
     public void ShootButtonDown()
     {
 

@@ -19,7 +19,7 @@ public class ManControl : MonoBehaviour {
 		try {
 			goTo = GameObject.FindGameObjectWithTag ("Transformer").transform;
 		} catch {
-
+			goTo = null;
 		} 
 
 		if (goTo == null) {

@@ -110,6 +110,11 @@ public class Transformer : MonoBehaviour {
 		leftFoot.enabled = false;
 	}
 
+	// Deactivation stops DisLeftFoot, so a kick cut short ends here.
+	void OnDisable(){
+		leftFoot.enabled = false;
+	}
+
 	public void TransformButtonDown(){
 		if (nowPlay.IsName ("idle") || nowPlay.IsName ("run")) {
 			anim.SetTrigger ("Transform");

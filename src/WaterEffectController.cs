@@ -23,7 +23,7 @@ public class WaterEffectController : MonoBehaviour {
 			m_loop = true;
 			GetComponent<ParticleSystem>().Play();
 		}
-		else {
+		else if (y >= -7.5f || v <= 0f) {
 			m_loop = false;
 			GetComponent<ParticleSystem>().Stop();
 		}

@@ -140,6 +140,12 @@ public class PlayTests : GameTest
         Assert.True(walker.GetComponent<Transformer>().leftFoot.enabled);
         Host.Run(2.1f);
         Assert.False(walker.GetComponent<Transformer>().leftFoot.enabled);
+
+        Scenes.Click("Shoot");
+        Scenes.Click("Transform");
+        Host.Run(2.8f);
+        ToRobot();
+        Assert.False(walker.GetComponent<Transformer>().leftFoot.enabled);
     }
 
     [Fact]
@@ -196,6 +202,14 @@ public class PlayTests : GameTest
         Assert.True(F("Explosion(Clone)"));
         Host.Run(3.1f);
         Assert.False(GameObject.Find("Explosion(Clone)"));
+
+        Scenes.Click("ShootRocket");
+        ToRobot();
+        Scenes.Click("Transform");
+        Host.Run(2.8f);
+        int count = GameObject.FindGameObjectsWithTag("Rocket").Length;
+        Scenes.Click("ShootRocket");
+        Assert.Equal(count + 1, GameObject.FindGameObjectsWithTag("Rocket").Length);
     }
 
     [Fact]
@@ -203,6 +217,9 @@ public class PlayTests : GameTest
     {
         Host.Run(0.02f);
         Assert.Equal(346f, F("Arrow").transform.eulerAngles.y, 0);
+        F("HumanPositions").transform.position = new Vector3(10f, 0f, 0f);
+        Host.Frame();
+        Assert.Equal(0f, F("Arrow").transform.eulerAngles.y, 0);
     }
 
     [Fact]
@@ -236,7 +253,10 @@ public class PlayTests : GameTest
         var water = Of<ParticleSystem>("Water");
         Assert.False(water.isPlaying);
         Host.SetAxis("Vertical", 1f);
-        Assert.Contains(true, Enumerable.Range(0, 3).Select(i => { Host.Frame(); return water.isPlaying; }));
+        Host.Run(0.06f);
+        Assert.True(water.isPlaying);
+        Host.Frame();
+        Assert.True(water.isPlaying);
     }
 
     [Fact]

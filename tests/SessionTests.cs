@@ -62,6 +62,23 @@ public class SessionTests : GameTest
     }
 
     [Fact]
+    public void APersonCalledByTheRobotFormWalksToTheHelicopterLater()
+    {
+        Play(0);
+        FlyTo(80f);
+        Scenes.Click("Transform");
+        Host.Run(0.04f);
+        Host.Enter(F("Transformer"), F("Slot0"));
+        Host.Exit(F("Transformer"), F("Slot0"));
+        Scenes.Click("Transform");
+        Host.Run(0.72f);
+        FlyTo(40f);
+        Host.Enter(F("Hel"), F("Slot0"));
+        Host.Run(0.5f);
+        Assert.True(F("Man").transform.position.z < 45f);
+    }
+
+    [Fact]
     public void LevelModeWalksThroughTheSlotsAndWinsWithStarsAndProgress()
     {
         PlayerPrefs.SetInt("passLevel", 2);
