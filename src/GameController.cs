@@ -248,8 +248,8 @@ public class GameController : MonoBehaviour
         FindObjectOfType<PetrolController>().BlockUser();        
         
         gameOverPanel.SetActive(true);
-        // Only free mode increments savedPeople, so the panel shows the free-mode total.
-        gameOverPanel.transform.GetChild(0).GetComponent<Text>().text = "拯救了 "+savedPeople+" 人";
+        // Free mode shows its saved total, level mode the rescues made in this level.
+        gameOverPanel.transform.GetChild(0).GetComponent<Text>().text = "拯救了 "+(Constant.instance.mode == 0 ? savedPeople : saveNum)+" 人";
         //游戏结束
         Debug.Log("insert 游戏结束");
         Constant.instance.changeState(3);

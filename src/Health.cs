@@ -6,7 +6,7 @@ public class Health : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		Invoke ("DownHealth",4);
-		PlayerPrefs.SetInt ("sound", 1);
+		if (!PlayerPrefs.HasKey ("sound")) PlayerPrefs.SetInt ("sound", 1);
 	}
 
 	void DownHealth(){

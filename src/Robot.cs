@@ -109,6 +109,7 @@ public class Robot : MonoBehaviour {
 		if (opponent != null) {
 			V = 1f;
 		}
+		(rightHand as Collider).enabled =false;
 		hit = false;
 	}
 
