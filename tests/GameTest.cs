@@ -34,6 +34,12 @@ public abstract class GameTest
         Host.Run(0.04f);
     }
 
+    protected static void ToRobot()
+    {
+        Scenes.Click("Transform");
+        Host.Run(0.04f);
+    }
+
     protected static void FlyTo(float z)
     {
         float distance = z - F("Hel").transform.position.z;

@@ -8,12 +8,6 @@ public class PlayTests : GameTest
 {
     public PlayTests() => Play(0);
 
-    static void ToRobot()
-    {
-        Scenes.Click("Transform");
-        Host.Run(0.04f);
-    }
-
     [Fact]
     public void HelicopterClimbsWithGasSinksWithBrakeAndSteers()
     {

@@ -66,8 +66,7 @@ public class SessionTests : GameTest
     {
         Play(0);
         FlyTo(80f);
-        Scenes.Click("Transform");
-        Host.Run(0.04f);
+        ToRobot();
         Host.Enter(F("Transformer"), F("Slot0"));
         Host.Exit(F("Transformer"), F("Slot0"));
         Scenes.Click("Transform");
