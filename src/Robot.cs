@@ -68,7 +68,7 @@ public class Robot : MonoBehaviour {
 			if (opponent == null) {
 				opponent = GameObject.FindGameObjectWithTag ("Transformer").transform;
 			}
-			(opponent.GetComponent<Transformer> ().leftFoot as Collider).enabled = false;
+			opponent.GetComponent<Transformer> ().leftFoot.enabled = false;
 			GetShot ();
 		}
 
@@ -83,7 +83,7 @@ public class Robot : MonoBehaviour {
 		if (!hit && collider.gameObject.tag == "Transformer" && !attackPlay ) {
 			Debug.Log ("Udar");
 			hit = true;
-			(rightHand as Collider).enabled =true;
+			rightHand.enabled =true;
 			anim.SetTrigger ("Attack");
 			StopAllCoroutines ();
 			StartCoroutine (Pause (1.5f));
@@ -109,7 +109,7 @@ public class Robot : MonoBehaviour {
 		if (opponent != null) {
 			V = 1f;
 		}
-		(rightHand as Collider).enabled =false;
+		rightHand.enabled =false;
 		hit = false;
 	}
 
@@ -117,7 +117,7 @@ public class Robot : MonoBehaviour {
 	{
 		if (health < 0.1f) {
 			GetComponent<Rigidbody>().isKinematic = true;
-			(rightHand as Collider).enabled =false;
+			rightHand.enabled =false;
 			Destroy (gameObject.GetComponent<CapsuleCollider> ());
 			Destroy (gameObject.GetComponent<BoxCollider> ());
 			gameObject.tag = "Untagged";

@@ -9,7 +9,7 @@ public class ShotController : MonoBehaviour {
 
 	void OnTriggerStay(Collider collider)
 	{
-		GameObject expl = Instantiate (explosion, transform.position, transform.rotation) as GameObject;
+		GameObject expl = Instantiate (explosion, transform.position, transform.rotation);
 		direction = Vector3.zero;
 		float distance = Vector3.Distance (Camera.main.transform.position, gameObject.transform.position);
 		float distVol = distance / 300f;
