@@ -235,8 +235,7 @@ public class GameController : MonoBehaviour
     int CheckCountOfPeople()
     {
         // FindGameObjectsWithTag returns only active objects, so inactive people are not counted.
-        GameObject[] man = GameObject.FindGameObjectsWithTag("Man");
-        return man.Length;
+        return GameObject.FindGameObjectsWithTag("Man").Length;
     }
 
     public void GameOver()

@@ -47,14 +47,12 @@ public class PetrolController : MonoBehaviour {
 
 		//游戏运行消耗燃料
 		if (isItHel) {//操作直升机
-			float m_engineForce = helContr.EngineForce;
-			if(m_engineForce != 0f){
+			if(helContr.EngineForce != 0f){
 				petrol.Value -= Time.deltaTime/100f;//使用燃料
 				Constant.instance.petrolNum = petrol.Value;
 			}
 		}else{
-			float m_verticalAxis = CnInputManager.GetAxis("Vertical");
-			if (m_verticalAxis > 0f) {
+			if (CnInputManager.GetAxis("Vertical") > 0f) {
 				petrol.Value -= Time.deltaTime/50f;//使用燃料
 				Constant.instance.petrolNum = petrol.Value;
 			}
