@@ -25,7 +25,7 @@ public class BuildingIcon : MonoBehaviour {
 	/// Tick budget shared by all flashes and never reset, so flashing stops for good after 199
 	/// ticks in total.
 	/// </summary>
-	int j = 0 + 199;
+	int j = 199;
 
 	public void Flashing()
 	{

@@ -64,7 +64,7 @@ public class ManControl : MonoBehaviour {
 					transform.SetParent (greenPoint);
 					gameObject.SetActive (false);
 					transform.localRotation = Quaternion.identity;
-					transform.localPosition = new Vector3 (0f, 0f, 0f);
+					transform.localPosition = Vector3.zero;
 				}
 			}
 		}

@@ -46,7 +46,7 @@ public class Transformer : MonoBehaviour {
 
 		if (V == -1f) {
 			anim.SetFloat ("Forward", 0f);
-			direction = 0f * Vector3.back;
+			direction = Vector3.zero;
 		} else {
 			h = CnInputManager.GetAxis("Horizontal");
 			if(Mathf.Abs(h) <= 0.1f){
