@@ -22,9 +22,9 @@ namespace menu{
 			} catch {
 			}
 			if (reklama == null) {
-				var newSandbox = GameObject.Instantiate (reklamaPref);
-				newSandbox.name = "Reklama";
-				reklama = newSandbox.GetComponent<Reklama> ();
+				var newReklama = GameObject.Instantiate (reklamaPref);
+				newReklama.name = "Reklama";
+				reklama = newReklama.GetComponent<Reklama> ();
 			}
 
 			if (PlayerPrefs.HasKey ("savedPeople")) {
